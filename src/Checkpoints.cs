@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Checkpoints : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+        
+    }
+}
