@@ -1,0 +1,34 @@
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// The jobs of shared/jobs.md, played in the example's scenes through the stand-in of the engine.
+/// </summary>
+public class JobTests
+{
+    // Job 4: A/D run at 1, LeftShift at 1.6 with the particles playing; the sprite faces the way it runs.
+    [Fact]
+    public void Run()
+    {
+        Program.Open(1);
+        Program.Step("- 5");
+        Transform player = GameObject.FindWithTag("Player").transform;
+
+        // The first frame of a key only reads it; the run starts on the next.
+        Program.Step("D");
+        float x = player.position.x;
+        Program.Step("D 50");
+        Assert.Equal(x + 1f, player.position.x, 2);
+        Assert.Equal(1f, player.localScale.x);
+
+        Program.Step("LeftShift+A");
+        x = player.position.x;
+        Program.Step("LeftShift+A 25");
+        Assert.Equal(x - 1.6f * 25 * 0.02f, player.position.x, 2);
+        Assert.Equal(-1f, player.localScale.x);
+        Assert.True(player.GetComponent<ParticleSystem>().isPlaying);
+    }
+}
