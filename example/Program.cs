@@ -201,7 +201,8 @@ public static class Program
         GameObject nube = Make("Nube", 0, 2);
         nube.AddComponent<SpriteRenderer>();
         nube.AddComponent<CloudMovement>();
-        Make("HUD", 0, 0).AddComponent<HUD>().vidas = Enumerable.Range(1, 5).Select(i => Make("Vida" + i, 0.3f * i - 2, 2.5f)).ToArray();
+        movement.hud = Make("HUD", 0, 0).AddComponent<HUD>();
+        movement.hud.vidas = Enumerable.Range(1, 5).Select(i => Make("Vida" + i, 0.3f * i - 2, 2.5f)).ToArray();
         Make("Pantalla", 0, 0).AddComponent<PANTALLAFULL>();
     }
 

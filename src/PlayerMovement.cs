@@ -13,6 +13,7 @@ public class PlayerMovement : MonoBehaviour
     public float coordenadaX;
     public float coordenadaY;
     public ParticleSystem ps;
+    public HUD hud;
 
     private float maxFallSpeed = -5f;
     private float speed = 1f;
@@ -189,6 +190,7 @@ public class PlayerMovement : MonoBehaviour
             canMove = false;
             isDead = true;
             contadorMuertes ++;
+            hud.DesactivarVida(contadorMuertes - 1);
 
 
 
@@ -241,6 +243,7 @@ public class PlayerMovement : MonoBehaviour
             canMove = false;
             isDead = true;
             contadorMuertes ++;
+            hud.DesactivarVida(contadorMuertes - 1);
 
             if(contadorMuertes<5)
             {

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -30,5 +31,24 @@ public class JobTests
         Assert.Equal(x - 1.6f * 25 * 0.02f, player.position.x, 2);
         Assert.Equal(-1f, player.localScale.x);
         Assert.True(player.GetComponent<ParticleSystem>().isPlaying);
+    }
+
+    // Job 12: a death plays Die and hides a life on the HUD; the level built anew shows all five.
+    [Fact]
+    public void Death()
+    {
+        Program.Open(1);
+        Program.Step("- 5");
+        GameObject player = GameObject.FindWithTag("Player");
+        PlayerMovement movement = player.GetComponent<PlayerMovement>();
+        player.transform.position = GameObject.FindWithTag("EnemyMatable").transform.position;
+        Program.Step("- 5");
+        Assert.True(player.GetComponent<Animator>().bools["Die"]);
+        Assert.Equal(4, movement.hud.vidas.Count(v => v.activeSelf));
+
+        Program.Open(1);
+        Program.Step("-");
+        movement = GameObject.FindWithTag("Player").GetComponent<PlayerMovement>();
+        Assert.Equal(5, movement.hud.vidas.Count(v => v.activeSelf));
     }
 }
