@@ -117,8 +117,11 @@ public class EnemyN2 : MonoBehaviour
 
      void Revivir()
     {
-        Anim.SetBool("stunt", false);
-        CanMove = true;
+        if (health > 0)
+        {
+            Anim.SetBool("stunt", false);
+            CanMove = true;
+        }
     }
 
     void Die()

@@ -112,8 +112,11 @@ public class EnemyN3 : MonoBehaviour
 
      void Revivir()
     {
-        Anim.SetBool("Stunt", false);
-        CanMove = true;
+        if (health > 0)
+        {
+            Anim.SetBool("Stunt", false);
+            CanMove = true;
+        }
     }
 
     void Die()

@@ -37,14 +37,14 @@ public class MovimientoPlataforma : MonoBehaviour
             rb.velocity = new Vector2(derecha ? velocidad : -velocidad, rb.velocity.y);
         }
 
-        // It still turns at ledges after stopping, because only the velocity write depends on
-        // canMove.
+        // It still turns at ledges after stopping, because only the velocity write and the run
+        // animation depend on canMove.
         if (informationSuelo.collider == null)
         {
             Girar();
         }
 
-        anim.SetBool("run", true);
+        anim.SetBool("run", canMove);
     }
 
     void Girar()

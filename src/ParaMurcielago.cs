@@ -8,7 +8,7 @@ public class ParaMurcielago : MonoBehaviour
     public float speed;
     Vector2 direccion = Vector2.right;
     /// <summary>
-    /// Captured at Start and reapplied at the top of every Update.
+    /// Captured at Start and reapplied, facing the travel direction, at the top of every Update.
     /// </summary>
     private Vector3 escalaInicial; // Variable para almacenar la escala inicial
 
@@ -21,13 +21,11 @@ public class ParaMurcielago : MonoBehaviour
     void Update()
     {
         // Restablece la escala inicial del objeto
-        transform.localScale = escalaInicial;
+        transform.localScale = new Vector3(direccion.x * escalaInicial.x, escalaInicial.y, escalaInicial.z);
 
         // Lógica de movimiento
         transform.Translate((direccion * speed) * Time.deltaTime);
 
-        // The ±1 scale set here lasts only until the next frame resets it, so between turns the
-        // bat shows its initial scale.
         if (transform.position.x >= limiteDerecho)
         {
             transform.localScale = new Vector3(-1, 1, 1);

@@ -171,15 +171,15 @@ public class PlayerMovement : MonoBehaviour
         if (collision.gameObject.CompareTag("Enemy") && !isRespawning && !isDead)
         {
             Vector2 pushDirection;
-            // Pushes the player away from the enemy's side, for example (-50, 2) when the enemy is
+            // Pushes the player away from the enemy's side, for example (50, 2) when the enemy is
             // on the left.
             if (transform.position.x < collision.transform.position.x)
             {
-                pushDirection = new Vector2(pushForceX, pushForceY);
+                pushDirection = new Vector2(-pushForceX, pushForceY);
             }
             else
             {
-                pushDirection = new Vector2(-pushForceX, pushForceY);
+                pushDirection = new Vector2(pushForceX, pushForceY);
             }
 
             rb.AddForce(pushDirection, ForceMode2D.Impulse);
@@ -189,23 +189,20 @@ public class PlayerMovement : MonoBehaviour
             
             canMove = false;
             isDead = true;
+            horizontal = 0;
             contadorMuertes ++;
             hud.DesactivarVida(contadorMuertes - 1);
 
 
 
-            // Respawn is still scheduled on the fifth death here, while the trigger path stops at
-            // fewer than five.
-            if(contadorMuertes<=5)
+            if(contadorMuertes<5)
             {
                 rb.AddForce(Vector2.zero, ForceMode2D.Impulse);
                 Invoke("Respawn", 2f); // Llama a la función Respawn después de 2 segundos
             }
         }
         
-        // && binds tighter than ||, so any Ground contact passes; the dead and not-bounced checks
-        // apply only to Enemy contacts.
-        if(collision.gameObject.CompareTag("Ground") || collision.gameObject.CompareTag("Enemy") && isDead && !hasBounced)
+        if((collision.gameObject.CompareTag("Ground") || collision.gameObject.CompareTag("Enemy")) && isDead && !hasBounced)
         {
             if(contadorMuertes==5)
             {
@@ -229,11 +226,11 @@ public class PlayerMovement : MonoBehaviour
             Vector2 pushDirection;
             if (transform.position.x < other.transform.position.x)
             {
-                pushDirection = new Vector2(pushForceX, pushForceY);
+                pushDirection = new Vector2(-pushForceX, pushForceY);
             }
             else
             {
-                pushDirection = new Vector2(-pushForceX, pushForceY);
+                pushDirection = new Vector2(pushForceX, pushForceY);
             }
 
             rb.AddForce(pushDirection, ForceMode2D.Impulse);
@@ -242,6 +239,7 @@ public class PlayerMovement : MonoBehaviour
             boxCollider.size = new Vector2(0.19f, 0.014f);
             canMove = false;
             isDead = true;
+            horizontal = 0;
             contadorMuertes ++;
             hud.DesactivarVida(contadorMuertes - 1);
 

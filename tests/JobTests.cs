@@ -229,7 +229,8 @@ public class JobTests
         Assert.True(plataforma.position.x < x - 0.2f);
     }
 
-    // Job 12: a death plays Die and hides a life on the HUD; the level built anew shows all five.
+    // Job 12: a death plays Die and hides a life on the HUD, and the key held into it moves the
+    // player no more; the level built anew shows all five.
     [Fact]
     public void Death()
     {
@@ -237,10 +238,14 @@ public class JobTests
         Program.Step("- 5");
         GameObject player = GameObject.FindWithTag("Player");
         PlayerMovement movement = player.GetComponent<PlayerMovement>();
+        Program.Step("A");
         player.transform.position = GameObject.FindWithTag("EnemyMatable").transform.position;
-        Program.Step("- 5");
+        Program.Step("A 5");
         Assert.True(player.GetComponent<Animator>().bools["Die"]);
         Assert.Equal(4, movement.hud.vidas.Count(v => v.activeSelf));
+        float x = player.transform.position.x;
+        Program.Step("A 20");
+        Assert.Equal(x, player.transform.position.x);
 
         Program.Open(1);
         Program.Step("-");
