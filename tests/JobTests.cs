@@ -39,7 +39,7 @@ public class JobTests
         return text.ToString();
     }
 
-    // Job 1: the menu's button loads the scene one build index after the current one.
+    // The menu's button loads the scene one build index after the current one.
     [Fact]
     public void PlayButton()
     {
@@ -49,7 +49,7 @@ public class JobTests
         Assert.Equal(1, Scene);
     }
 
-    // Job 2: the title bobs by the amplitude, 0.1, around its start.
+    // The title bobs by the amplitude, 0.1, around its start.
     [Fact]
     public void TitleBob()
     {
@@ -61,7 +61,7 @@ public class JobTests
         Assert.Equal(0.9f, title.position.y, 2);
     }
 
-    // Job 3: the background's Animator plays its state Fondo.
+    // The background's Animator plays its state Fondo.
     [Fact]
     public void Background()
     {
@@ -70,7 +70,7 @@ public class JobTests
         Assert.Equal("Fondo", Find("Fondo").GetComponent<Animator>().state);
     }
 
-    // Job 4: A/D run at 1, LeftShift at 1.6 with the particles playing; the sprite faces the way it runs.
+    // A/D run at 1, LeftShift at 1.6 with the particles playing; the sprite faces the way it runs.
     [Fact]
     public void Run()
     {
@@ -93,7 +93,7 @@ public class JobTests
         Assert.True(player.GetComponent<ParticleSystem>().isPlaying);
     }
 
-    // Job 5: W on the ground jumps with its sound; falling is capped at 5; below y -0.6 the
+    // W on the ground jumps with its sound; falling is capped at 5; below y -0.6 the
     // player goes back to -0.25.
     [Fact]
     public void Jump()
@@ -113,7 +113,7 @@ public class JobTests
         Assert.Equal(-0.25f, player.position.y);
     }
 
-    // Job 6: E fires a pooled laser, with its sound, the way the player faces.
+    // E fires a pooled laser, with its sound, the way the player faces.
     [Fact]
     public void Shoot()
     {
@@ -133,7 +133,7 @@ public class JobTests
         Assert.Contains(ActiveLasers(), l => l.transform.position.x < player.position.x - 0.5f);
     }
 
-    // Job 7: each hit takes 1 of EnemyN3's 10 health, flashes it red 0.1 s and plays its sound;
+    // Each hit takes 1 of EnemyN3's 10 health, flashes it red 0.1 s and plays its sound;
     // at 0 it is stunned and gone 1 s later.
     [Fact]
     public void LasersHurtEnemies()
@@ -165,7 +165,7 @@ public class JobTests
         Assert.True(enemy == null);
     }
 
-    // Job 8: EnemyN2 walks from 7.5 to its right limit at 8, turns, and turns again at 7.
+    // EnemyN2 walks from 7.5 to its right limit at 8, turns, and turns again at 7.
     [Fact]
     public void GroundEnemies()
     {
@@ -179,7 +179,7 @@ public class JobTests
         Assert.True(enemy.position.x > 7);
     }
 
-    // Job 9: the hawk (-1 to 2) and the bat (3 to 6) turn back at their right limits.
+    // The hawk (-1 to 2) and the bat (3 to 6) turn back at their right limits.
     [Fact]
     public void Flyers()
     {
@@ -192,7 +192,7 @@ public class JobTests
         Assert.InRange(murcielago.position.x, 5.5f, 5.99f);
     }
 
-    // Job 10: the eagle reaches its first point and heads for the second; it flies tilted at a
+    // The eagle reaches its first point and heads for the second; it flies tilted at a
     // player within 1.5.
     [Fact]
     public void Eagle()
@@ -211,7 +211,7 @@ public class JobTests
         Assert.True(Vector3.Distance(aguila.position, Player.position) < distance);
     }
 
-    // Job 11: the rabbit turns at its step's edge; the player knocks the walker away and it stops.
+    // The rabbit turns at its step's edge; the player knocks the walker away and it stops.
     [Fact]
     public void Walkers()
     {
@@ -229,7 +229,7 @@ public class JobTests
         Assert.True(plataforma.position.x < x - 0.2f);
     }
 
-    // Job 12: a death plays Die and hides a life on the HUD, and the key held into it moves the
+    // A death plays Die and hides a life on the HUD, and the key held into it moves the
     // player no more; the level built anew shows all five.
     [Fact]
     public void Death()
@@ -253,7 +253,7 @@ public class JobTests
         Assert.Equal(5, movement.hud.vidas.Count(v => v.activeSelf));
     }
 
-    // Job 13: the checkpoint plays its sound and Recoge, and is gone 0.1 s later.
+    // The checkpoint plays its sound and Recoge, and is gone 0.1 s later.
     [Fact]
     public void Checkpoints()
     {
@@ -268,7 +268,7 @@ public class JobTests
         Assert.True(checkpoint == null);
     }
 
-    // Job 14: a gem bobs in place; touched, it plays its sound and Recoge and is gone.
+    // A gem bobs in place; touched, it plays its sound and Recoge and is gone.
     [Fact]
     public void Gems()
     {
@@ -282,7 +282,7 @@ public class JobTests
         Assert.True(gema == null);
     }
 
-    // Job 15: the door opens at a touch; P moves the player to (14.5, 1); Puerta1 and R load 3,
+    // The door opens at a touch; P moves the player to (14.5, 1); Puerta1 and R load 3,
     // PuertaFinal 4.
     [Fact]
     public void DoorsAndKeys()
@@ -305,7 +305,7 @@ public class JobTests
         Assert.Equal(3, Scene);
     }
 
-    // Job 16: near the player the spikes at 14 fall and those at 15 rise, each gone past its limit.
+    // Near the player the spikes at 14 fall and those at 15 rise, each gone past its limit.
     [Fact]
     public void Spikes()
     {
@@ -323,7 +323,7 @@ public class JobTests
         Assert.True(pinBajos == null);
     }
 
-    // Job 17: the camera eases to 0.5 ahead of the player, on the side it faces.
+    // The camera eases to 0.5 ahead of the player, on the side it faces.
     [Fact]
     public void Camera()
     {
@@ -336,7 +336,7 @@ public class JobTests
         Assert.Equal(Player.position.x - 0.5f, camara.position.x, 2);
     }
 
-    // Job 18: the cloud drifts between x -2 and 3 at half transparency.
+    // The cloud drifts between x -2 and 3 at half transparency.
     [Fact]
     public void Clouds()
     {
@@ -355,7 +355,7 @@ public class JobTests
         Assert.Equal(0.5f, nube.GetComponent<SpriteRenderer>().color.a);
     }
 
-    // Job 19: the menu's sound controller outlives the load of the level and plays its clips.
+    // The menu's sound controller outlives the load of the level and plays its clips.
     [Fact]
     public void SoundController()
     {
@@ -369,7 +369,7 @@ public class JobTests
         Assert.Same(audio, ControladorAudio.instance);
     }
 
-    // Job 20: FixedResolution holds 1920x1080 full screen; C switches to a 550x550 window and back.
+    // FixedResolution holds 1920x1080 full screen; C switches to a 550x550 window and back.
     [Fact]
     public void WindowSize()
     {
@@ -387,7 +387,7 @@ public class JobTests
         Assert.Equal((1920, 1080, true), (Screen.width, Screen.height, Screen.fullScreen));
     }
 
-    // Job 21: every life shows when the scene starts; DesactivarVida(i) hides life i.
+    // Every life shows when the scene starts; DesactivarVida(i) hides life i.
     [Fact]
     public void Lives()
     {
@@ -401,7 +401,7 @@ public class JobTests
         Assert.Equal(4, hud.vidas.Count(v => v.activeSelf));
     }
 
-    // Job 22: P on the restart screen loads the scene before it.
+    // P on the restart screen loads the scene before it.
     [Fact]
     public void RestartScreen()
     {
