@@ -88,7 +88,7 @@ public class JobTests
         Program.Step("LeftShift+A");
         x = player.position.x;
         Program.Step("LeftShift+A 25");
-        Assert.Equal(x - 1.6f * 25 * 0.02f, player.position.x, 2);
+        Assert.Equal(x - 1.6f * 25 * Time.deltaTime, player.position.x, 2);
         Assert.Equal(-1f, player.localScale.x);
         Assert.True(player.GetComponent<ParticleSystem>().isPlaying);
     }
